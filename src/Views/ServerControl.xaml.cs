@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Web.ServerConfiguration;
+using NationalInstruments.Web.ServerConfiguration.Views.Setup;
+
+namespace NationalInstruments.Web.ServerConfiguration.Views
+{
+    /// <summary>
+    /// Interaction logic for ServerControl.xaml
+    /// </summary>
+    public partial class ServerControl : UserControl
+    {
+        public ServerControl()
+        {
+            // InitializeComponent loads ServerControl.xaml; the markup declares no child elements,
+            // so the control starts empty.
+            InitializeComponent();
+        }
+    }
+}
