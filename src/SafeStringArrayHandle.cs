@@ -1,5 +1,5 @@
 using System;
-using System.ConstrainedExecution;
+using System.Runtime.ConstrainedExecution;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.ConstrainedExecution;
+using System.Runtime.ConstrainedExecution;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 

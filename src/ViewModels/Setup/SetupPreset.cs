@@ -1,0 +1,12 @@
+namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
+{
+    public enum SetupPreset
+    {
+        SimpleLocal,
+        SecureRemote,
+        InsecureRemote,
+        Public,
+        Help,
+        Custom
+    }
+}

@@ -1,0 +1,9 @@
+namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
+{
+    public enum SetupResult
+    {
+        Cancel,
+        Finish,
+        GoToAdvanced
+    }
+}
