@@ -23,7 +23,7 @@ namespace SeldeVio.Tests
                 }
             }
 
-            // What the hand-written InitializeComponent methods and Program's splash screen load.
+            // What the hand-written InitializeComponent methods, the splash screen and the themes load.
             Assert.Subset(
                 names,
                 new HashSet<string>
@@ -35,7 +35,8 @@ namespace SeldeVio.Tests
                     "views/appprivilegeeditor.baml",
                     "views/authenticationsettings.baml",
                     "views/applicationloaderrordialog.baml",
-                    "images/splash.png"
+                    "images/splash.png",
+                    "themes/generic.baml"
                 });
         }
     }
