@@ -12,8 +12,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
     {
         public ServerControl()
         {
-            // InitializeComponent loads ServerControl.xaml; the markup declares no child elements,
-            // so the control starts empty.
+            // InitializeComponent loads ServerControl.xaml, which shows the server's status.
             InitializeComponent();
         }
     }
