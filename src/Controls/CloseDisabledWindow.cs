@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Interop;
@@ -66,6 +67,17 @@ namespace NationalInstruments.Web.ServerConfiguration.Controls
             }
 
             var wih = new WindowInteropHelper(window);
+
+            // Before the native window exists there is no system menu, so the change is applied
+            // once the handle has been created.
+            if (wih.Handle == IntPtr.Zero)
+            {
+                window.SourceInitialized += (sender, args) => NativeMethods.EnableMenuItem(
+                    NativeMethods.GetSystemMenu(wih.Handle, false),
+                    NativeMethods.SC_CLOSE,
+                    NativeMethods.MF_FLAGS.MF_BYCOMMAND | disabledEnabled);
+                return;
+            }
 
             // MF_BYCOMMAND addresses the close item by its command ID. The second flag either adds
             // MF_DISABLED or nothing, and nothing leaves the item enabled.

@@ -330,7 +330,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Controls
 
                 if (reset)
                 {
-                    target.Dispatcher.BeginInvoke(new Action<DependencyObject, bool>(SetShouldFocus), DispatcherPriority.Input, d, false);
+                    target.Dispatcher.BeginInvoke(new Action<DependencyObject, bool>(SetShouldFocusOnce), DispatcherPriority.Input, d, false);
                 }
             }
         }
