@@ -233,10 +233,7 @@ namespace NationalInstruments.Web.ServerConfiguration
             public Int32 iSysImageIndex;
             public Int32 iIcon;
 
-            /// <summary>
-            /// SizeConst matches MAX_PATH.
-            /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_PATH)]
             public String szPath;
         }
 

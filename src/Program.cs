@@ -72,7 +72,7 @@ namespace NationalInstruments.Web.ServerConfiguration
 				splashScreen.Show(false);
 				WindowOwnerMediator.Default.Splash = splashScreen;
 			}
-			using (global::NationalInstruments.Web.ServerConfiguration.Utility.Telemetry.StartRecording("Contoso Web Server Configuration", null))
+			using (Utility.Telemetry.StartRecording("Contoso Web Server Configuration", null))
 			{
 				Program.LogStartupUsage(options);
 				App app = new App(operations, readOnly, options);
@@ -86,7 +86,7 @@ namespace NationalInstruments.Web.ServerConfiguration
 			bool createdNew;
 			// AutoReset, so each Set from a later launch wakes exactly one wait and gives one
 			// focus request.
-			Program._waitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, "Local\\ni_web_server_config_instance_opened", out createdNew);
+			Program._waitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, Program.EventWaitHandleId, out createdNew);
 			if (!createdNew)
 			{
 				Program._waitHandle.Set();

@@ -48,7 +48,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
                 {
                     await proc.RunAsync();
                 }
-                catch (Win32Exception e) when (e.NativeErrorCode == 1223)
+                catch (Win32Exception e) when (e.NativeErrorCode == NativeMethods.ERROR_CANCELLED)
                 {
                     return null;
                 }
