@@ -26,8 +26,7 @@ namespace NationalInstruments.Web.ServerConfiguration
 		{
 			AppDomain.CurrentDomain.UnhandledException += delegate(object s, UnhandledExceptionEventArgs e)
 			{
-				UnhandledExceptionReporter unhandledExceptionReporter = new UnhandledExceptionReporter();
-				unhandledExceptionReporter.ReportUnhandledException(e.ExceptionObject as Exception);
+				new UnhandledExceptionReporter().ReportUnhandledException(e.ExceptionObject as Exception);
 			};
 			this._options = options;
 			this._readOnly = readOnly;
@@ -95,7 +94,7 @@ namespace NationalInstruments.Web.ServerConfiguration
 					owner.Topmost = true;
 					owner.Topmost = false;
 				}
-			}), Array.Empty<object>());
+			}));
 		}
 
 		private IMainWindowViewModel TryLoadConfiguration(ServerConfiguration config)
@@ -121,10 +120,9 @@ namespace NationalInstruments.Web.ServerConfiguration
 
 		private static bool? RunRepair(ServerConfiguration config, Exception ex)
 		{
-			ApplicationLoadErrorViewModel dataContext = new ApplicationLoadErrorViewModel(config, ex);
 			return new ApplicationLoadErrorDialog
 			{
-				DataContext = dataContext
+				DataContext = new ApplicationLoadErrorViewModel(config, ex)
 			}.ShowDialogWithOwner();
 		}
 

@@ -61,8 +61,7 @@ namespace NationalInstruments.Web.ServerConfiguration
 			Window window = sender as Window;
 			if (window != null)
 			{
-				bool? dialogResult = window.DialogResult;
-				if (dialogResult != true)
+				if (window.DialogResult != true)
 				{
 					Application.Current.Shutdown();
 				}

@@ -27,7 +27,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
 				{
 					element.Focus();
 					element.SelectAll();
-				}), DispatcherPriority.Input, Array.Empty<object>());
+				}), DispatcherPriority.Input);
 			}
 		}
 

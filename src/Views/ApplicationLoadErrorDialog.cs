@@ -33,7 +33,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
 			base.Dispatcher.BeginInvoke(new Action(delegate
 			{
 				base.SizeToContent = SizeToContent.Height;
-			}), DispatcherPriority.Render, Array.Empty<object>());
+			}), DispatcherPriority.Render);
 		}
 
 		[DebuggerNonUserCode]

@@ -32,15 +32,15 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
 
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			IAuthenticationSettingsViewModel authenticationSettingsViewModel = e.OldValue as IAuthenticationSettingsViewModel;
-			IAuthenticationSettingsViewModel authenticationSettingsViewModel2 = e.NewValue as IAuthenticationSettingsViewModel;
-			if (authenticationSettingsViewModel != null)
+			IAuthenticationSettingsViewModel oldViewModel = e.OldValue as IAuthenticationSettingsViewModel;
+			IAuthenticationSettingsViewModel newViewModel = e.NewValue as IAuthenticationSettingsViewModel;
+			if (oldViewModel != null)
 			{
-				authenticationSettingsViewModel.LdapPasswordCleared -= OnLdapPasswordCleared;
+				oldViewModel.LdapPasswordCleared -= OnLdapPasswordCleared;
 			}
-			if (authenticationSettingsViewModel2 != null)
+			if (newViewModel != null)
 			{
-				authenticationSettingsViewModel2.LdapPasswordCleared += OnLdapPasswordCleared;
+				newViewModel.LdapPasswordCleared += OnLdapPasswordCleared;
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
 			{
 				_domainTextBox.Focus();
 				_domainTextBox.SelectAll();
-			}), DispatcherPriority.Input, Array.Empty<object>());
+			}), DispatcherPriority.Input);
 		}
 
 		private void OnShowLdapPassword(object sender, RoutedEventArgs e)
@@ -67,7 +67,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
 		{
 			_adminPassword.Clear();
 			_confirmAdminPassword.Clear();
-			base.Dispatcher.BeginInvoke(new Func<bool>(_adminPassword.Focus), DispatcherPriority.Input, Array.Empty<object>());
+			base.Dispatcher.BeginInvoke(new Func<bool>(_adminPassword.Focus), DispatcherPriority.Input);
 		}
 
 		[DebuggerNonUserCode]
